@@ -1,0 +1,15 @@
+namespace Brutal.Numerics;
+
+public interface IVector2<TSelf, TUnderlyingType> : IVector<TSelf, TUnderlyingType>
+    where TSelf : unmanaged, IVector2<TSelf, TUnderlyingType>
+{
+    public static abstract TSelf UnitY { get; }
+
+    /// <summary>
+    /// Hides the base Check and fixes the count at 2 for two component vectors.
+    /// </summary>
+    protected static new void Check()
+    {
+        IVector<TSelf, TUnderlyingType>.Check(2);
+    }
+}

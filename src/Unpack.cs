@@ -1,0 +1,52 @@
+using System.Runtime.CompilerServices;
+
+namespace Brutal.Numerics;
+
+/// <summary>
+/// Vector unpacking modes.
+/// </summary>
+public static class Unpack
+{
+    /// <summary>
+    /// Mode to use when unpacking floating-point vectors.
+    /// </summary>
+    public enum Float
+    {
+        /// <summary>
+        /// Simply casts (truncate) the floating-point vector to the target floating-point type.
+        /// </summary>
+        Cast = PackModes.Cast,
+
+        /// <summary>
+        /// Normalizes the floating-point vector components to the target floating-point type.
+        /// </summary>
+        Normalize = PackModes.Normalize,
+    }
+
+    /// <summary>
+    /// Mode to use when unpacking integer vectors.
+    /// </summary>
+    public enum Integer
+    {
+        /// <summary>
+        /// Simply casts (truncate) the integer vector components to the target integer type.
+        /// </summary>
+        Cast = PackModes.Cast,
+
+        /// <summary>
+        /// Scales the integer vector components up or down from the source type to the target integer type.
+        /// </summary>
+        Scale = PackModes.Normalize,
+    }
+
+    /// <summary>
+    /// Mode to use when unpacking mixed integer types.
+    /// </summary>
+    public enum IntegerMixed
+    {
+        /// <summary>
+        /// Simply casts (truncate) the integer vector components to the target integer type.
+        /// </summary>
+        Cast = PackModes.Cast,
+    }
+}
