@@ -55,5 +55,7 @@ public interface IMatrix<TSelf, TUnderlyingType>
 
     protected static void Check()
     {
+        if (Unsafe.SizeOf<TSelf>() != TSelf.RowCount * TSelf.ColumnCount * TSelf.ComponentSize)
+            throw new InvalidOperationException($"{typeof(TSelf).Name} must be {TSelf.RowCount}x{TSelf.ColumnCount} packed components.");
     }
 }

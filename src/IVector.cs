@@ -33,5 +33,7 @@ public interface IVector<TSelf, TUnderlyingType> : IEquatable<TSelf>, ITypedVect
     /// <param name="inCount">Number of vector components, must be 2, 3 or 4 depending on interface</param>
     protected static void Check(int inCount)
     {
+        if (TSelf.Count != inCount || Unsafe.SizeOf<TSelf>() != TSelf.Count * TSelf.ComponentSize)
+            throw new InvalidOperationException($"{typeof(TSelf).Name} must be {inCount} packed components.");
     }
 }

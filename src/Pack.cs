@@ -69,4 +69,19 @@ public static class Pack
         /// </summary>
         Clamp = PackModes.Clamp,
     }
+
+    /// <summary>
+    /// Applies a float mode to the components, leaving them ready for the cast to an integer type whose largest
+    /// value is <paramref name="maxValue"/>.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    internal static Vector128<float> Apply(Vector128<float> value, Float mode, float maxValue) => mode switch
+    {
+        Float.Truncate => value,
+        Float.Clamp => Vector128.Clamp(value, Vector128.Create(-1f), Vector128<float>.One),
+        Float.Normalize => Vector128.Round(value * maxValue),
+        Float.Round => Vector128.Round(value),
+        Float.Floor => Vector128.Floor(value),
+        _ => throw new ArgumentOutOfRangeException(nameof(mode)),
+    };
 }

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using System.Runtime.Intrinsics;
 
 namespace Brutal.Numerics;
 
@@ -49,4 +50,16 @@ public static class Unpack
         /// </summary>
         Cast = PackModes.Cast,
     }
+
+    /// <summary>
+    /// Applies a float mode to components read from an integer type whose largest value is
+    /// <paramref name="maxValue"/>.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    internal static Vector128<float> Apply(Vector128<float> value, Float mode, float maxValue) => mode switch
+    {
+        Float.Cast => value,
+        Float.Normalize => value / maxValue,
+        _ => throw new ArgumentOutOfRangeException(nameof(mode)),
+    };
 }

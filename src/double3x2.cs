@@ -676,8 +676,7 @@ public struct double3x2 : IMatrix<double3x2, double>, IEquatable<double3x2>, IFo
         => Load(in span);
 
     /// <summary>
-    /// The debugger proxy shows rows X and Y only. The translation row Z does not appear in this
-    /// view.
+    /// The debugger proxy shows rows X and Y, and the translation row Z.
     /// </summary>
     internal class DebugView
     {
@@ -696,6 +695,11 @@ public struct double3x2 : IMatrix<double3x2, double>, IEquatable<double3x2>, IFo
         public double2 Y
         {
             get { return _d.Y; }
+        }
+
+        public double2 Z
+        {
+            get { return _d.Z; }
         }
     }
 }

@@ -36,7 +36,9 @@ public partial struct float4x4
     /// </summary>
     public float this[int row, int column]
     {
-        // Writes through Matrix4x4's indexer, which has its own range checks on row and column.
+        // Reads and writes through Matrix4x4's indexer, which has its own range checks on row and column.
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        get => AsImpl()[row, column];
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         set => AsImpl()[row, column] = value;
     }
@@ -127,6 +129,12 @@ public partial struct float4x4
     public static int ComponentSize => 4;
     public static int RowCount => 4;
     public static int ColumnCount => 4;
+
+    public bool IsIdentity => AsImpl().IsIdentity;
+
+    public bool Equals(float4x4 other) => AsImpl().Equals(other.AsImpl());
+
+    public override int GetHashCode() => AsImpl().GetHashCode();
 
 
     /// <summary>
