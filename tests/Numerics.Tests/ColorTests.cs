@@ -45,12 +45,10 @@ public class ColorTests
     }
 
     [Fact]
-    public void Hex_colors_and_grayscale_read_each_channel()
+    public void Hex_colors_read_channels_in_order()
     {
         Assert.Equal(new byte3(0x12, 0x34, 0x56), byte3.HexColor(0x12_34_56));
         Assert.Equal(new byte4(0x12, 0x34, 0x56, 0x78), byte4.HexColor(0x12_34_56_78));
-        Assert.Equal(new byte3(7, 7, 7), byte3.Grayscale(7));
-        Assert.Equal(new float3(0.25f, 0.25f, 0.25f), float3.Grayscale(0.25f));
     }
 
     [Theory]

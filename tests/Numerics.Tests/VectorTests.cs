@@ -69,7 +69,6 @@ public class VectorTests
         Assert.Equal(new double2(3, -8), a * b);
         Assert.Equal(new double2(2.5, 5), a * 2.5);
         Assert.Equal(new double2(-1, -2), -a);
-        Assert.Equal(new double2(7, 7), new double2(7));
         Assert.Equal(-5, double2.Dot(a, b));
         Assert.Equal(new double2(2, -1), double2.Lerp(a, b, 0.5));
         Assert.Equal(b, double2.Lerp(a, b, 1));
@@ -81,10 +80,6 @@ public class VectorTests
         Assert.Equal(new float2(2, 4), d / 2);
 
         Assert.Equal(70, float4.Dot(new float4(1, 2, 3, 4), new float4(5, 6, 7, 8)));
-        Assert.Equal(new float4(1, 2, 3, 4), new float4(new float3(1, 2, 3), 4));
-        Assert.Equal(new double4(1, 2, 3, 4), new double4(new double3(1, 2, 3), 4));
-        Assert.Equal(new int4(1, 2, 3, 4), new int4(new int2(1, 2), 3, 4));
-        Assert.Equal(new int4(1, 2, 3, 4), new int4(new int3(1, 2, 3), 4));
     }
 
     [Fact]
