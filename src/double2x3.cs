@@ -1,18 +1,16 @@
 namespace Brutal.Numerics;
 
 /// <summary>
-/// Three rows of double2: rows are the outer index, two columns each.
+/// Two rows of double3: rows are the outer index, three columns each.
 /// </summary>
 public struct double2x3
 {
-    public double2 X;
-    public double2 Y;
-    public double2 Z;
+    public double3 X;
+    public double3 Y;
     
-    public double2x3(double2 x, double2 y, double2 z)
+    public double2x3(double3 x, double3 y)
     {
         X = x;
         Y = y;
-        Z = z;
     }
 }

@@ -6,21 +6,19 @@ namespace Brutal.Numerics;
 
 #nullable enable
 /// <summary>
-/// Three float2 rows, giving three rows by two columns.
+/// Two float3 rows, giving two rows by three columns.
 /// </summary>
 public struct float2x3
 {
-    public float2 X;
-    public float2 Y;
-    public float2 Z;
+    public float3 X;
+    public float3 Y;
 
     /// <summary>
     /// Copies the rows in order; no validation or normalization is applied.
     /// </summary>
-    public float2x3(float2 x, float2 y, float2 z)
+    public float2x3(float3 x, float3 y)
     {
         X = x;
         Y = y;
-        Z = z;
     }
 }

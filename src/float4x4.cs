@@ -626,13 +626,19 @@ public partial struct float4x4
     /// <param name="matrix">The matrix to multiply.</param>
     /// <param name="vector">The vector in the multiplication operation.</param>
     /// <returns>The result of multiplying the matrix and vector.</returns>
-    public static float4 Multiply(float4x4 matrix, float4 vector) => new()
+    public static float4 Multiply(float4x4 matrix, float4 vector)
     {
-        X = float4.Dot(matrix.X, vector),
-        Y = float4.Dot(matrix.Y, vector),
-        Z = float4.Dot(matrix.Z, vector),
-        W = float4.Dot(matrix.W, vector)
-    };
+        // The vector is a row vector, as Matrix4x4 takes it, so it is dotted with each column: the
+        // rows of the transpose. A point then takes the translation row.
+        matrix = Transpose(matrix);
+        return new()
+        {
+            X = float4.Dot(matrix.X, vector),
+            Y = float4.Dot(matrix.Y, vector),
+            Z = float4.Dot(matrix.Z, vector),
+            W = float4.Dot(matrix.W, vector)
+        };
+    }
 
     /// <summary>
     /// Scales all elements in a matrix by a scalar factor.

@@ -161,9 +161,11 @@ public class MatrixTests
         Assert.Equal(Matrix4x4.Transpose(a), (Matrix4x4)float4x4.Transpose(fa));
         Assert.True(fa == a && a == fa && fa != fb && b != fa);
 
-        // A row-major product with a column vector: each row dotted with it.
-        var v = Vector4.Transform(new Vector4(1, 2, 3, 4), Matrix4x4.Transpose(a));
-        Assert.Equal(new float4(v.X, v.Y, v.Z, v.W), fa * new float4(1, 2, 3, 4));
+        // A row vector times the matrix, as Matrix4x4 transforms: a point takes the translation row.
+        var c = new Matrix4x4(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16);
+        var v = Vector4.Transform(new Vector4(1, 2, 3, 4), c);
+        Assert.Equal(new float4(v.X, v.Y, v.Z, v.W), (float4x4)c * new float4(1, 2, 3, 4));
+        Assert.Equal(new float4(5, 7, 9, 1), float4x4.Transform(float4x4.CreateTranslation(4, 5, 6), new float4(1, 2, 3, 1)));
     }
 
     [Fact]
@@ -189,6 +191,12 @@ public class MatrixTests
         Assert.Equal(new Matrix4x4(new Matrix3x2(1, 2, 3, 4, 5, 6)), (Matrix4x4)new float4x4(twoD));
         Assert.Equal(4, twoD[1, 1]);
         Assert.True(float3x2.Identity.IsIdentity);
+
+        // NxM is N rows of M columns.
+        var f = new float2x3(new float3(1, 2, 3), new float3(4, 5, 6));
+        var d = new double2x3(new double3(1, 2, 3), new double3(4, 5, 6));
+        Assert.Equal((3f, 4f), (f.X.Z, f.Y.X));
+        Assert.Equal((3d, 4d), (d.X.Z, d.Y.X));
     }
 
     [Fact]
