@@ -601,9 +601,9 @@ public struct double3x2 : IMatrix<double3x2, double>, IEquatable<double3x2>, IFo
     /// MatrixPack.Pack is called with float3x2 as the source and double3x2 as the destination, so
     /// here it widens the values rather than narrowing them.
     /// </summary>
-    public static double3x2 Unpack(in float3x2 vector, Func<float, double> elementConverter)
+    public static double3x2 Unpack(in float3x2 matrix, Func<float, double> elementConverter)
     {
-        MatrixPack.Pack(in vector, out double3x2 result, elementConverter);
+        MatrixPack.Pack(in matrix, out double3x2 result, elementConverter);
         return result;
     }
 
@@ -612,11 +612,11 @@ public struct double3x2 : IMatrix<double3x2, double>, IEquatable<double3x2>, IFo
         MatrixPack.Pack(source, destination, elementConverter);
     }
 
-    public static double3x2 Unpack(in float3x2 vector)
+    public static double3x2 Unpack(in float3x2 matrix)
     {
         // float converts to double implicitly and exactly, so the default converter loses no
         // information.
-        return Unpack(in vector, static f => f);
+        return Unpack(in matrix, static f => f);
     }
 
     public static void Unpack(in ReadOnlySpan<float3x2> source, Span<double3x2> destination)

@@ -272,22 +272,22 @@ public partial struct float4x4
     /// </summary>
     /// <param name="width">The width of the projection.</param>
     /// <param name="height">The height of the projection.</param>
-    /// <param name="zNearfloatPlane">The minimum Z-value of the view volume.</param>
-    /// <param name="zFarfloatPlane">The maximum Z-value of the view volume.</param>
+    /// <param name="zNearPlane">The minimum Z-value of the view volume.</param>
+    /// <param name="zFarPlane">The maximum Z-value of the view volume.</param>
     /// <returns>The orthographic projection matrix.</returns>
-    public static float4x4 CreateOrthographic(float width, float height, float zNearfloatPlane, float zFarfloatPlane)
-        => new(Matrix4x4.CreateOrthographic(width, height, zNearfloatPlane, zFarfloatPlane));
+    public static float4x4 CreateOrthographic(float width, float height, float zNearPlane, float zFarPlane)
+        => new(Matrix4x4.CreateOrthographic(width, height, zNearPlane, zFarPlane));
 
     /// <summary>
     /// Creates a left-handed orthographic projection matrix.
     /// </summary>
     /// <param name="width">The width of the projection.</param>
     /// <param name="height">The height of the projection.</param>
-    /// <param name="zNearfloatPlane">The minimum Z-value of the view volume.</param>
-    /// <param name="zFarfloatPlane">The maximum Z-value of the view volume.</param>
+    /// <param name="zNearPlane">The minimum Z-value of the view volume.</param>
+    /// <param name="zFarPlane">The maximum Z-value of the view volume.</param>
     /// <returns>The orthographic projection matrix.</returns>
-    public static float4x4 CreateOrthographicLeftHanded(float width, float height, float zNearfloatPlane, float zFarfloatPlane)
-        => new(Matrix4x4.CreateOrthographicLeftHanded(width, height, zNearfloatPlane, zFarfloatPlane));
+    public static float4x4 CreateOrthographicLeftHanded(float width, float height, float zNearPlane, float zFarPlane)
+        => new(Matrix4x4.CreateOrthographicLeftHanded(width, height, zNearPlane, zFarPlane));
 
     /// <summary>
     /// Creates a right-handed customized orthographic projection matrix.
@@ -296,11 +296,11 @@ public partial struct float4x4
     /// <param name="right">The maximum X-value of the view volume.</param>
     /// <param name="bottom">The minimum Y-value of the view volume.</param>
     /// <param name="top">The maximum Y-value of the view volume.</param>
-    /// <param name="zNearfloatPlane">The minimum Z-value of the view volume.</param>
-    /// <param name="zFarfloatPlane">The maximum Z-value of the view volume.</param>
+    /// <param name="zNearPlane">The minimum Z-value of the view volume.</param>
+    /// <param name="zFarPlane">The maximum Z-value of the view volume.</param>
     /// <returns>The orthographic projection matrix.</returns>
-    public static float4x4 CreateOrthographicOffCenter(float left, float right, float bottom, float top, float zNearfloatPlane, float zFarfloatPlane)
-        => new(Matrix4x4.CreateOrthographicOffCenter(left, right, bottom, top, zNearfloatPlane, zFarfloatPlane));
+    public static float4x4 CreateOrthographicOffCenter(float left, float right, float bottom, float top, float zNearPlane, float zFarPlane)
+        => new(Matrix4x4.CreateOrthographicOffCenter(left, right, bottom, top, zNearPlane, zFarPlane));
 
     /// <summary>
     /// Creates a left-handed customized orthographic projection matrix.
@@ -309,55 +309,55 @@ public partial struct float4x4
     /// <param name="right">The maximum X-value of the view volume.</param>
     /// <param name="bottom">The minimum Y-value of the view volume.</param>
     /// <param name="top">The maximum Y-value of the view volume.</param>
-    /// <param name="zNearfloatPlane">The minimum Z-value of the view volume.</param>
-    /// <param name="zFarfloatPlane">The maximum Z-value of the view volume.</param>
+    /// <param name="zNearPlane">The minimum Z-value of the view volume.</param>
+    /// <param name="zFarPlane">The maximum Z-value of the view volume.</param>
     /// <returns>The orthographic projection matrix.</returns>
-    public static float4x4 CreateOrthographicOffCenterLeftHanded(float left, float right, float bottom, float top, float zNearfloatPlane, float zFarfloatPlane)
-        => new(Matrix4x4.CreateOrthographicOffCenterLeftHanded(left, right, bottom, top, zNearfloatPlane, zFarfloatPlane));
+    public static float4x4 CreateOrthographicOffCenterLeftHanded(float left, float right, float bottom, float top, float zNearPlane, float zFarPlane)
+        => new(Matrix4x4.CreateOrthographicOffCenterLeftHanded(left, right, bottom, top, zNearPlane, zFarPlane));
 
     /// <summary>
     /// Creates a right-handed perspective projection matrix.
     /// </summary>
     /// <param name="width">The width of the view volume at the near plane.</param>
     /// <param name="height">The height of the view volume at the near plane.</param>
-    /// <param name="nearfloatPlaneDistance">The distance to the near view plane.</param>
-    /// <param name="farfloatPlaneDistance">The distance to the far view plane.</param>
+    /// <param name="nearPlaneDistance">The distance to the near view plane.</param>
+    /// <param name="farPlaneDistance">The distance to the far view plane.</param>
     /// <returns>The perspective projection matrix.</returns>
-    public static float4x4 CreatePerspective(float width, float height, float nearfloatPlaneDistance, float farfloatPlaneDistance)
-        => new(Matrix4x4.CreatePerspective(width, height, nearfloatPlaneDistance, farfloatPlaneDistance));
+    public static float4x4 CreatePerspective(float width, float height, float nearPlaneDistance, float farPlaneDistance)
+        => new(Matrix4x4.CreatePerspective(width, height, nearPlaneDistance, farPlaneDistance));
 
     /// <summary>
     /// Creates a left-handed perspective projection matrix.
     /// </summary>
     /// <param name="width">The width of the view volume at the near plane.</param>
     /// <param name="height">The height of the view volume at the near plane.</param>
-    /// <param name="nearfloatPlaneDistance">The distance to the near view plane.</param>
-    /// <param name="farfloatPlaneDistance">The distance to the far view plane.</param>
+    /// <param name="nearPlaneDistance">The distance to the near view plane.</param>
+    /// <param name="farPlaneDistance">The distance to the far view plane.</param>
     /// <returns>The perspective projection matrix.</returns>
-    public static float4x4 CreatePerspectiveLeftHanded(float width, float height, float nearfloatPlaneDistance, float farfloatPlaneDistance)
-        => new(Matrix4x4.CreatePerspectiveLeftHanded(width, height, nearfloatPlaneDistance, farfloatPlaneDistance));
+    public static float4x4 CreatePerspectiveLeftHanded(float width, float height, float nearPlaneDistance, float farPlaneDistance)
+        => new(Matrix4x4.CreatePerspectiveLeftHanded(width, height, nearPlaneDistance, farPlaneDistance));
 
     /// <summary>
     /// Creates a right-handed perspective projection matrix based on a field of view.
     /// </summary>
     /// <param name="fieldOfView">The field of view in the y direction, in radians.</param>
     /// <param name="aspectRatio">The aspect ratio, defined as view space width divided by height.</param>
-    /// <param name="nearfloatPlaneDistance">The distance to the near view plane.</param>
-    /// <param name="farfloatPlaneDistance">The distance to the far view plane.</param>
+    /// <param name="nearPlaneDistance">The distance to the near view plane.</param>
+    /// <param name="farPlaneDistance">The distance to the far view plane.</param>
     /// <returns>The perspective projection matrix.</returns>
-    public static float4x4 CreatePerspectiveFieldOfView(float fieldOfView, float aspectRatio, float nearfloatPlaneDistance, float farfloatPlaneDistance)
-        => new(Matrix4x4.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, nearfloatPlaneDistance, farfloatPlaneDistance));
+    public static float4x4 CreatePerspectiveFieldOfView(float fieldOfView, float aspectRatio, float nearPlaneDistance, float farPlaneDistance)
+        => new(Matrix4x4.CreatePerspectiveFieldOfView(fieldOfView, aspectRatio, nearPlaneDistance, farPlaneDistance));
 
     /// <summary>
     /// Creates a left-handed perspective projection matrix based on a field of view.
     /// </summary>
     /// <param name="fieldOfView">The field of view in the y direction, in radians.</param>
     /// <param name="aspectRatio">The aspect ratio, defined as view space width divided by height.</param>
-    /// <param name="nearfloatPlaneDistance">The distance to the near view plane.</param>
-    /// <param name="farfloatPlaneDistance">The distance to the far view plane.</param>
+    /// <param name="nearPlaneDistance">The distance to the near view plane.</param>
+    /// <param name="farPlaneDistance">The distance to the far view plane.</param>
     /// <returns>The perspective projection matrix.</returns>
-    public static float4x4 CreatePerspectiveFieldOfViewLeftHanded(float fieldOfView, float aspectRatio, float nearfloatPlaneDistance, float farfloatPlaneDistance)
-        => new(Matrix4x4.CreatePerspectiveFieldOfViewLeftHanded(fieldOfView, aspectRatio, nearfloatPlaneDistance, farfloatPlaneDistance));
+    public static float4x4 CreatePerspectiveFieldOfViewLeftHanded(float fieldOfView, float aspectRatio, float nearPlaneDistance, float farPlaneDistance)
+        => new(Matrix4x4.CreatePerspectiveFieldOfViewLeftHanded(fieldOfView, aspectRatio, nearPlaneDistance, farPlaneDistance));
 
     /// <summary>
     /// Creates a right-handed customized perspective projection matrix.
@@ -366,11 +366,11 @@ public partial struct float4x4
     /// <param name="right">The maximum x-value of the view volume at the near view plane.</param>
     /// <param name="bottom">The minimum y-value of the view volume at the near view plane.</param>
     /// <param name="top">The maximum y-value of the view volume at the near view plane.</param>
-    /// <param name="nearfloatPlaneDistance">The distance to the near view plane.</param>
-    /// <param name="farfloatPlaneDistance">The distance to the far view plane.</param>
+    /// <param name="nearPlaneDistance">The distance to the near view plane.</param>
+    /// <param name="farPlaneDistance">The distance to the far view plane.</param>
     /// <returns>The perspective projection matrix.</returns>
-    public static float4x4 CreatePerspectiveOffCenter(float left, float right, float bottom, float top, float nearfloatPlaneDistance, float farfloatPlaneDistance)
-        => new(Matrix4x4.CreatePerspectiveOffCenter(left, right, bottom, top, nearfloatPlaneDistance, farfloatPlaneDistance));
+    public static float4x4 CreatePerspectiveOffCenter(float left, float right, float bottom, float top, float nearPlaneDistance, float farPlaneDistance)
+        => new(Matrix4x4.CreatePerspectiveOffCenter(left, right, bottom, top, nearPlaneDistance, farPlaneDistance));
 
     /// <summary>
     /// Creates a left-handed customized perspective projection matrix.
@@ -379,11 +379,11 @@ public partial struct float4x4
     /// <param name="right">The maximum x-value of the view volume at the near view plane.</param>
     /// <param name="bottom">The minimum y-value of the view volume at the near view plane.</param>
     /// <param name="top">The maximum y-value of the view volume at the near view plane.</param>
-    /// <param name="nearfloatPlaneDistance">The distance to the near view plane.</param>
-    /// <param name="farfloatPlaneDistance">The distance to the far view plane.</param>
+    /// <param name="nearPlaneDistance">The distance to the near view plane.</param>
+    /// <param name="farPlaneDistance">The distance to the far view plane.</param>
     /// <returns>The perspective projection matrix.</returns>
-    public static float4x4 CreatePerspectiveOffCenterLeftHanded(float left, float right, float bottom, float top, float nearfloatPlaneDistance, float farfloatPlaneDistance)
-        => new(Matrix4x4.CreatePerspectiveOffCenterLeftHanded(left, right, bottom, top, nearfloatPlaneDistance, farfloatPlaneDistance));
+    public static float4x4 CreatePerspectiveOffCenterLeftHanded(float left, float right, float bottom, float top, float nearPlaneDistance, float farPlaneDistance)
+        => new(Matrix4x4.CreatePerspectiveOffCenterLeftHanded(left, right, bottom, top, nearPlaneDistance, farPlaneDistance));
 
     /// <summary>
     /// Creates a matrix that reflects the coordinate system about a specified plane.
@@ -870,10 +870,10 @@ public partial struct float4x4
     /// <summary>
     /// The element converter is called for every element, and its output is stored unchanged.
     /// </summary>
-    public static float4x4 Pack(in double4x4 vector, Func<double, float> elementConverter)
+    public static float4x4 Pack(in double4x4 matrix, Func<double, float> elementConverter)
     {
         // The shape and order of the copy are left to MatrixPack.
-        MatrixPack.Pack<double, double4x4, float, float4x4>(in vector, out float4x4 result, elementConverter);
+        MatrixPack.Pack<double, double4x4, float, float4x4>(in matrix, out float4x4 result, elementConverter);
         return result;
     }
     public static void Pack(in ReadOnlySpan<double4x4> source, Span<float4x4> destination, Func<double, float> elementConverter) => MatrixPack.Pack<double, double4x4, float, float4x4>(source, destination, elementConverter);
@@ -881,7 +881,7 @@ public partial struct float4x4
     /// A plain cast rounds each double to the nearest float; values beyond float's range become
     /// infinity.
     /// </summary>
-    public static float4x4 Pack(in double4x4 vector) => Pack(in vector, static f => (float)f);
+    public static float4x4 Pack(in double4x4 matrix) => Pack(in matrix, static f => (float)f);
     /// <summary>
     /// Same cast rules, applied to every matrix in the span.
     /// </summary>
