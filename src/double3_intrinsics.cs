@@ -23,7 +23,7 @@ internal static class double3_intrinsics
 	internal static double3 AsDouble3(this Vector256<double> value)
 	{
 		// Reads only the first three lanes; the fourth lane is dropped.
-		ref var pFloats = ref Unsafe.As<Vector256<double>, byte>(ref value);
-		return Unsafe.ReadUnaligned<double3>(in pFloats);
+		ref var address = ref Unsafe.As<Vector256<double>, byte>(ref value);
+		return Unsafe.ReadUnaligned<double3>(in address);
 	}
 }

@@ -49,7 +49,7 @@ internal static class double4_access
     }
     #endregion
 
-    #region Indexer access
+    #region Unchecked access
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     private static double GetElementUnsafe(this in double4 vector, int index)
     {

@@ -7,7 +7,7 @@ namespace Brutal.Numerics;
 
 using HardwareVector256 = Vector256<double>;
 
-internal static class double_intrinsics
+internal static class double4_intrinsics
 {
     /// <summary>
     /// Reinterprets the given value as a 4-element vector of width 256.

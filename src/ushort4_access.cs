@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Type = ushort;
 
 namespace Brutal.Numerics;
 
@@ -16,7 +15,7 @@ internal static class ushort4_access
     /// <returns>The value of <paramref name="vector"/> at the specified index.</returns>
     /// <exception cref="ArgumentOutOfRangeException">The index is outside the valid range of elements.</exception>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    internal static Type GetElement(this ushort4 vector, int index)
+    internal static ushort GetElement(this ushort4 vector, int index)
     {
         // The cast to uint turns negative indexes into huge values, so one comparison rejects
         // both. For example, -1 becomes 4294967295, which fails the check.
@@ -34,7 +33,7 @@ internal static class ushort4_access
     /// <param name="value">The new value of the element at <paramref name="index"/>.</param>
     /// <returns>A copy of <paramref name="vector"/> with the value at <paramref name="index"/> set to <paramref name="value"/>.</returns>
     /// <exception cref="ArgumentOutOfRangeException">The index is outside the valid range of elements.</exception>
-    internal static ushort4 WithElement(this ushort4 vector, int index, Type value)
+    internal static ushort4 WithElement(this ushort4 vector, int index, ushort value)
     {
         // This check must run before SetElementUnsafe, which performs no bounds check of its own.
         if ((uint)index >= ushort4.Count)
@@ -54,7 +53,7 @@ internal static class ushort4_access
     /// <param name="index">The index of the element to return.</param>
     /// <returns>The value of <paramref name="vector"/> at the specified index.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    private static Type GetElementUnsafe(this in ushort4 vector, int index)
+    private static ushort GetElementUnsafe(this in ushort4 vector, int index)
     {
         // Treats X as the start of the components laid out one after another, so an index offset
         // from it reaches the other components. AsRef only strips the readonly view; this path
@@ -70,7 +69,7 @@ internal static class ushort4_access
     /// <param name="index">The index of the element to replace.</param>
     /// <param name="value">The new value of the element at the specified index.</param>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    private static void SetElementUnsafe(this ref ushort4 vector, int index, Type value)
+    private static void SetElementUnsafe(this ref ushort4 vector, int index, ushort value)
     {
         // There is no bounds check here, so an unchecked index writes outside the vector's
         // storage. Callers must validate against ushort4.Count first.
