@@ -200,7 +200,7 @@ public static class Color
         /// Converts <see cref="byte3"/> into <see cref="Preset"/>.
         /// </summary>
         /// <param name="vector">Value to convert.</param>
-        public static implicit operator Preset(in byte3 vector) => (Preset)new byte4(vector, 255);
+        public static implicit operator Preset(in byte3 vector) => new byte4(vector, byte.MaxValue);
 
         /// <summary>
         /// Converts <see cref="byte4"/> into <see cref="Preset"/>.
@@ -212,7 +212,7 @@ public static class Color
         /// Converts <see cref="ushort3"/> into <see cref="Preset"/>.
         /// </summary>
         /// <param name="vector">Value to convert.</param>
-        public static implicit operator Preset(in ushort3 vector) => (Preset)new ushort4(vector, 65535);
+        public static implicit operator Preset(in ushort3 vector) => new ushort4(vector, ushort.MaxValue);
 
         /// <summary>
         /// Converts <see cref="ushort4"/> into <see cref="Preset"/>.

@@ -13,7 +13,7 @@ internal static class float4_access
     {
         // The unsigned cast turns a negative index into a very large value, so one comparison
         // rejects both below zero and at or above Count.
-        if ((uint) index >= (uint) float4.Count)
+        if ((uint) index >= float4.Count)
             throw new ArgumentOutOfRangeException(nameof(index));
 
         // Safe only because the check above has already limited index to 0..Count-1.
@@ -25,7 +25,7 @@ internal static class float4_access
     /// </summary>
     internal static float4 WithElement(this float4 vector, int index, float value)
     {
-        if ((uint) index >= (uint) float4.Count)
+        if ((uint) index >= float4.Count)
             throw new ArgumentOutOfRangeException(nameof(index));
 
         // The parameter is a by-value copy, and the write goes into a further local so the

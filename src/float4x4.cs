@@ -126,7 +126,7 @@ public partial struct float4x4
     /// A new value is built on each read, so callers cannot change a shared identity.
     /// </summary>
     public static float4x4 Identity => new(Matrix4x4.Identity);
-    public static int ComponentSize => 4;
+    public static int ComponentSize => sizeof(float);
     public static int RowCount => 4;
     public static int ColumnCount => 4;
 

@@ -10,7 +10,7 @@ internal static class int2_access
 	{
 		// Casting to uint turns negative indexes into large values, so one comparison rejects both
 		// values below zero and values at or past Count.
-		if ((uint)index >= (uint)int2.Count)
+		if ((uint)index >= int2.Count)
 		{
 			throw new ArgumentOutOfRangeException(nameof(index));
 		}
@@ -20,7 +20,7 @@ internal static class int2_access
 
 	internal static int2 WithElement(this int2 vector, int index, int value)
 	{
-		if ((uint)index >= (uint)int2.Count)
+		if ((uint)index >= int2.Count)
 		{
 			throw new ArgumentOutOfRangeException(nameof(index));
 		}

@@ -10,7 +10,7 @@ internal static class uint3_access
     {
         // Casting to uint folds the negative check into one compare: -1 becomes 4294967295, which
         // exceeds Count, so only 0, 1 and 2 pass.
-        if ((uint)index >= (uint)uint3.Count)
+        if ((uint)index >= uint3.Count)
             throw new ArgumentOutOfRangeException(nameof(index));
 
         return vector.GetElementUnsafe(index);
@@ -18,7 +18,7 @@ internal static class uint3_access
 
     internal static uint3 WithElement(this uint3 vector, int index, uint value)
     {
-        if ((uint)index >= (uint)uint3.Count)
+        if ((uint)index >= uint3.Count)
             throw new ArgumentOutOfRangeException(nameof(index));
 
         // Struct copy, so the caller's vector stays unchanged.
