@@ -39,7 +39,6 @@ internal static class float2_access
     private static void SetElementUnsafe(this ref float2 vector, int index, float value)
     {
         // No bounds check here; callers must validate index first.
-        ref var first = ref vector.X;
-        Unsafe.Add(ref first, index) = value;
+        Unsafe.Add(ref vector.X, index) = value;
     }
 }

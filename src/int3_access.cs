@@ -31,14 +31,12 @@ internal static class int3_access
     {
         // Steps index ints past X, so this relies on X, Y, Z lying contiguous in that order; only
         // the checked caller keeps index in range.
-        ref var offset = ref Unsafe.Add(ref Unsafe.AsRef(in vector.X), index);
-        return offset;
+        return Unsafe.Add(ref Unsafe.AsRef(in vector.X), index);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     private static void SetElementUnsafe(this ref int3 vector, int index, int value)
     {
-        ref var offset = ref Unsafe.Add(ref vector.X, index);
-        offset = value;
+        Unsafe.Add(ref vector.X, index) = value;
     }
 }

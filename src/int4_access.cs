@@ -42,16 +42,12 @@ internal static class int4_access
     {
         // Treats X as the start of the component run; relies on X, Y, Z, W being laid out
         // contiguously in that order.
-        ref int r0 = ref Unsafe.AsRef(in vector.X);
-        ref int ri = ref Unsafe.Add(ref r0, index);
-        return ri;
+        return Unsafe.Add(ref Unsafe.AsRef(in vector.X), index);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     private static void SetElementUnsafe(this ref int4 vector, int index, int value)
     {
-        ref int r0 = ref vector.X;
-        ref int ri = ref Unsafe.Add(ref r0, index);
-        ri = value;
+        Unsafe.Add(ref vector.X, index) = value;
     }
 }

@@ -36,16 +36,12 @@ internal static class sbyte2_access
     private static sbyte GetElementUnsafe(this in sbyte2 vector, int index)
     {
         // Steps from X by index sbytes, assuming X and Y are adjacent with X first.
-        ref sbyte r0 = ref Unsafe.AsRef(in vector.X);
-        ref sbyte ri = ref Unsafe.Add(ref r0, index);
-        return ri;
+        return Unsafe.Add(ref Unsafe.AsRef(in vector.X), index);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     private static void SetElementUnsafe(this ref sbyte2 vector, int index, sbyte value)
     {
-        ref sbyte r0 = ref vector.X;
-        ref sbyte ri = ref Unsafe.Add(ref r0, index);
-        ri = value;
+        Unsafe.Add(ref vector.X, index) = value;
     }
 }
