@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 
 namespace Brutal.Numerics;
 
-#nullable enable
 /// <summary>
 /// Uses static abstract members, so the dimensions and Identity are read through the type, not an
 /// instance.

@@ -1,5 +1,3 @@
-using System.Numerics;
-
 namespace Brutal.Numerics;
 
 public class Quaternions

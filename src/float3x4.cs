@@ -1,10 +1,7 @@
 using CommunityToolkit.HighPerformance;
-using System.Runtime.CompilerServices;
-using System.Runtime.Intrinsics;
 
 namespace Brutal.Numerics;
 
-#nullable enable
 /// <summary>
 /// Three float4 rows, giving three rows by four columns.
 /// </summary>

@@ -1,10 +1,7 @@
 using CommunityToolkit.HighPerformance;
-using System.Runtime.CompilerServices;
-using System.Runtime.Intrinsics;
 
 namespace Brutal.Numerics;
 
-#nullable enable
 /// <summary>
 /// Four float3 rows, giving four rows by three columns.
 /// </summary>

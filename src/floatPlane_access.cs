@@ -3,7 +3,6 @@ using System.Runtime.Intrinsics;
 
 namespace Brutal.Numerics;
 
-#nullable enable
 /// <summary>
 /// Reinterprets planes bit for bit, so every conversion here relies on each type sharing one
 /// 16-byte, four-float layout in the same order.

@@ -5,7 +5,6 @@ using System.Runtime.Intrinsics;
 
 namespace Brutal.Numerics;
 
-#nullable enable
 internal static class floatQuat_access
 {
     [MethodImpl(MethodImplOptions.AggressiveInlining)]

@@ -1,6 +1,5 @@
 namespace Brutal.Numerics;
 
-#nullable enable
 /// <summary>
 /// Min and Max are not kept ordered; negative extents pass straight through.
 /// </summary>
