@@ -6,9 +6,9 @@ public interface IVector2<TSelf, TUnderlyingType> : IVector<TSelf, TUnderlyingTy
     public static abstract TSelf UnitY { get; }
 
     /// <summary>
-    /// Hides the base Check and fixes the count at 2 for two component vectors.
+    /// Fixes the count at 2 for two component vectors.
     /// </summary>
-    protected static new void Check()
+    protected static void Check()
     {
         IVector<TSelf, TUnderlyingType>.Check(2);
     }
